@@ -58,8 +58,8 @@ public class MouseFuntionSelection : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Observers return before state is reset, so the static state keeps whatever value it
-        // already had.
+        // Reset here, observers too, so a value left by an earlier instance does not carry over.
+        state = 0;
         if (DroneSettings.userType == UserType.OBSERVER || DroneSettings.userType == UserType.PUBLIC_OBSERVER)
         {
             // disable function selection buttons
@@ -67,8 +67,6 @@ public class MouseFuntionSelection : MonoBehaviour
             return;
         }
 
-        // Reset here so a value left by an earlier instance does not carry over.
-        state = 0;
         // Array position must equal the state constant, because UpdateButtons turns on button i
         // exactly when state == i.
         buttons = new ToggleButtonImage[6];

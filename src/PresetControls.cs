@@ -164,9 +164,9 @@ public class PresetControls : MonoBehaviour
         {
             var sfso = new Sfs2X.Entities.Data.SFSObject();
             sfso.PutUtfString("pilot_preset_name", presets["info"][i]["pilot_preset_name"].str);
-            sfso.PutInt("left_right_speed", (int)presets["info"][i]["forward_backward_speed"].n);
+            sfso.PutInt("left_right_speed", (int)presets["info"][i]["left_right_speed"].n);
             sfso.PutInt("up_down_speed", (int)presets["info"][i]["up_down_speed"].n);
-            sfso.PutInt("forward_backward_speed", (int)presets["info"][i]["left_right_speed"].n);
+            sfso.PutInt("forward_backward_speed", (int)presets["info"][i]["forward_backward_speed"].n);
             sfso.PutInt("minimum_threshold", (int)presets["info"][i]["minimum_threshold"].n);
             sfso.PutInt("rotation_speed", (int)presets["info"][i]["rotation_speed"].n);
             sfso.PutInt("drone_max_speeds", (int)presets["info"][i]["drone_max_speeds"].n);
