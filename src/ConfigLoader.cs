@@ -34,5 +34,6 @@ public class ConfigLoader : MonoBehaviour
             settings = config["settings"];
             init = true;
         }
+        uwr.Dispose();
     }
 }

@@ -89,6 +89,7 @@ public class PresetControls : MonoBehaviour
                 SendPreset(0);
             }
         }
+        uwr.Dispose();
     }
 
     void OnNextPresetClicked()

@@ -20,6 +20,8 @@ public class UnityWebRequest
 
     public static UnityWebRequest Get(string url) => new UnityWebRequest { url = url };
 
+    public void Dispose() => downloadHandler = null;
+
     public AsyncOperation SendWebRequest() => new AsyncOperation { task = Task.Run(Fetch) };
 
     async Task Fetch()
