@@ -78,8 +78,7 @@ public class PresetControls : MonoBehaviour
         // On failure presets stays null, and SendPreset then only updates the button images.
         if (uwr.result == UnityEngine.Networking.UnityWebRequest.Result.Success)
         {
-            JSONObject js = new JSONObject(uwr.downloadHandler.text);
-            presets = js;
+            presets = new JSONObject(uwr.downloadHandler.text);
 
             // don't manage presets if not the mainpilot
             if (DroneSettings.isMainPilot)
