@@ -59,7 +59,7 @@ public class MouseFuntionSelection : MonoBehaviour
     void Start()
     {
         // Reset here, observers too, so a value left by an earlier instance does not carry over.
-        state = 0;
+        state = None;
         if (DroneSettings.userType == UserType.OBSERVER || DroneSettings.userType == UserType.PUBLIC_OBSERVER)
         {
             // disable function selection buttons
@@ -70,12 +70,12 @@ public class MouseFuntionSelection : MonoBehaviour
         // Array position must equal the state constant, because UpdateButtons turns on button i
         // exactly when state == i.
         buttons = new ToggleButtonImage[6];
-        buttons[0] = noneButton;
-        buttons[1] = drawingButton;
-        buttons[2] = locationButton;
-        buttons[3] = addmarkerButton;
-        buttons[4] = removeMarkerButton;
-        buttons[5] = videoFocusButton;
+        buttons[None] = noneButton;
+        buttons[Drawing] = drawingButton;
+        buttons[Location] = locationButton;
+        buttons[AddMarker] = addmarkerButton;
+        buttons[RemoveMarker] = removeMarkerButton;
+        buttons[VideoFocus] = videoFocusButton;
 
         // Hidden by default; shown only when the Pro config has a "videofocus" entry under
         // settings > general.
